@@ -34,7 +34,7 @@ public class Character_Selection : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		if (!PlayerPrefsX.GetBool ("sound")) {
+		if (!PlayerPrefsX.GetBool ("sound", true)) {
 
 			GetComponent<AudioSource> ().Stop ();
 
@@ -109,8 +109,8 @@ public class Character_Selection : MonoBehaviour {
 	public void Unlock()
 	{
 		
-		// The balance must exceed the price; holding exactly the price opens the cash dialog.
-		if (PlayerPrefs.GetInt ("currency") > currCarPrice) {
+		// A balance that covers the price buys the vehicle; a smaller one opens the cash dialog.
+		if (PlayerPrefs.GetInt ("currency") >= currCarPrice) {
 			
 			
 			PlayerPrefs.SetInt ("currency", PlayerPrefs.GetInt ("currency") - currCarPrice);

@@ -69,7 +69,7 @@ public class GamePlay : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		if (!PlayerPrefsX.GetBool("sound")) {
+		if (!PlayerPrefsX.GetBool("sound", true)) {
 			gameObject.GetComponent<AudioSource>().Stop();
 		}
 		StartCoroutine (Time_Counter ());
@@ -91,10 +91,6 @@ public class GamePlay : MonoBehaviour {
 	}
 
 	private void SetScene(){
-
-		// The switch below therefore always takes case 1, using the second child of both Cars and
-		// Dummy_Cars.
-		GameManager.Instance.selected_Car = 1;
 
 		switch (GameManager.Instance.selected_Car) {
 		case 0:

@@ -7,7 +7,7 @@ public class Level_Selection : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (!PlayerPrefsX.GetBool("sound")) {
+		if (!PlayerPrefsX.GetBool("sound", true)) {
 			gameObject.GetComponent<AudioSource>().Stop();
 		}
 		StartCoroutine (Set_Scene ());
