@@ -25,6 +25,10 @@ public abstract class Fresh {
 		return GameObject.Find (name);
 	}
 
+	protected static bool Playing (string name) {
+		return Find (name).GetComponent<AudioSource> ().isPlaying;
+	}
+
 	protected static string Text (string name) {
 		return Find (name).GetComponent<UnityEngine.UI.Text> ().text;
 	}

@@ -42,7 +42,7 @@ public class LevelTests : Fresh {
 		Assert.Same (truck.transform, Find ("RCCMainCamera").GetComponent<RCCCarCamera> ().playerCar);
 		Assert.Null (Find ("Btn_Car"));
 		Assert.Null (Find ("Btn_Luggage"));
-		Assert.True (Find ("GamePlay").GetComponent<AudioSource> ().isPlaying);
+		Assert.True (Playing ("GamePlay"));
 		Scenes.Run (2);
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal ("100", Text ("Txt_Time"));
@@ -319,8 +319,8 @@ public class LevelTests : Fresh {
 	[Fact]
 	public void The_horn_plays_on_its_button () {
 		Started (1);
-		Assert.False (Find ("Car_Horn").GetComponent<AudioSource> ().isPlaying);
+		Assert.False (Playing ("Car_Horn"));
 		Scenes.Click ("GamePlay", "Play_Car_Horn");
-		Assert.True (Find ("Car_Horn").GetComponent<AudioSource> ().isPlaying);
+		Assert.True (Playing ("Car_Horn"));
 	}
 }

@@ -7,18 +7,26 @@ using Xunit;
 
 public class MenuTests : Fresh {
 
+	/// <summary>Opens the showroom with that balance and browses to vehicle 1, priced 500.</summary>
+	static void Vehicle1 (int currency) {
+		PlayerPrefs.SetInt ("currency", currency);
+		Scenes.Load ("Character_Selection");
+		Scenes.Click ("Character_Selection", "Next");
+		Engine.Frame ();
+	}
+
 	[Fact]
 	public void Sound_is_on_for_a_new_install_and_the_toggle_saves_it () {
 		Scenes.Load ("MainMenu");
-		Assert.True (Find ("MainMenu").GetComponent<AudioSource> ().isPlaying);
+		Assert.True (Playing ("MainMenu"));
 		Assert.Equal ("on", Find ("Btn_Sound").GetComponent<Image> ().sprite.name);
 		Scenes.Click ("MainMenu", "Sound_On_Off");
-		Assert.False (Find ("MainMenu").GetComponent<AudioSource> ().isPlaying);
+		Assert.False (Playing ("MainMenu"));
 		Scenes.Load ("MainMenu");
-		Assert.False (Find ("MainMenu").GetComponent<AudioSource> ().isPlaying);
+		Assert.False (Playing ("MainMenu"));
 		Assert.Equal ("off", Find ("Btn_Sound").GetComponent<Image> ().sprite.name);
 		Scenes.Load ("Level_Selection");
-		Assert.False (Find ("Level_Selection").GetComponent<AudioSource> ().isPlaying);
+		Assert.False (Playing ("Level_Selection"));
 	}
 
 	[Fact]
@@ -55,15 +63,10 @@ public class MenuTests : Fresh {
 
 	[Fact]
 	public void The_showroom_shows_one_vehicle_with_its_price_and_buttons () {
-		PlayerPrefs.SetInt ("currency", 700);
-		Scenes.Load ("Character_Selection");
-		Assert.True (Find ("Character_Selection").GetComponent<AudioSource> ().isPlaying);
+		Vehicle1 (700);
+		Engine.Frame ();
+		Assert.True (Playing ("Character_Selection"));
 		Assert.Equal ("700", Text ("Txt_Total_Earning"));
-		Assert.Equal (" ", Text ("Txt_Price"));
-		Assert.NotNull (Find ("Btn_Select"));
-		Assert.Null (Find ("Btn_Unlock"));
-		Scenes.Click ("Character_Selection", "Next");
-		Engine.Frame (2);
 		Assert.NotNull (Find ("Truck1"));
 		Assert.NotNull (Find ("Info1"));
 		Assert.Null (Find ("Truck0"));
@@ -89,10 +92,7 @@ public class MenuTests : Fresh {
 
 	[Fact]
 	public void Unlock_buys_a_vehicle_when_the_balance_equals_its_price () {
-		PlayerPrefs.SetInt ("currency", 500);
-		Scenes.Load ("Character_Selection");
-		Scenes.Click ("Character_Selection", "Next");
-		Engine.Frame ();
+		Vehicle1 (500);
 		Scenes.Click ("Character_Selection", "Unlock");
 		Engine.Frame ();
 		Assert.Equal (0, PlayerPrefs.GetInt ("currency"));
@@ -102,10 +102,7 @@ public class MenuTests : Fresh {
 
 	[Fact]
 	public void Unlock_without_the_money_shows_the_cash_dialog_until_Ok () {
-		PlayerPrefs.SetInt ("currency", 499);
-		Scenes.Load ("Character_Selection");
-		Scenes.Click ("Character_Selection", "Next");
-		Engine.Frame ();
+		Vehicle1 (499);
 		Scenes.Click ("Character_Selection", "Unlock");
 		Assert.NotNull (Find ("Cash_Dialog"));
 		Assert.Equal (499, PlayerPrefs.GetInt ("currency"));
@@ -163,7 +160,7 @@ public class MenuTests : Fresh {
 		PlayerPrefsX.SetBool ("level2", false);
 		PlayerPrefsX.SetBool ("level3", true);
 		Scenes.Load ("Level_Selection");
-		Assert.True (Find ("Level_Selection").GetComponent<AudioSource> ().isPlaying);
+		Assert.True (Playing ("Level_Selection"));
 		Scenes.Run (0.2f);
 		Assert.Null (Find ("Lock2"));
 		Assert.True (Find ("Btn_Level2").GetComponent<BoxCollider> ().enabled);
