@@ -94,7 +94,7 @@ public class Car : MonoBehaviour {
 
         if (other.gameObject.tag.Equals("Truck_Cars"))
         {
-            GameManager.Instance.Truk_Cars = other.gameObject;
+            GameManager.Instance.Truck_Cars = other.gameObject;
 
         }
 

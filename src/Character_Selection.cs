@@ -86,7 +86,7 @@ public class Character_Selection : MonoBehaviour {
             unlockbtn.SetActive(true);
             selectbtn.SetActive(false);
 		}
-		ActiveCras (i);
+		ActiveCars (i);
        
         
 
@@ -184,7 +184,7 @@ public class Character_Selection : MonoBehaviour {
         Application.LoadLevel("MainMenu");
     }
 
-    void ActiveCras(int j)
+    void ActiveCars(int j)
 	{
 
 		for (int a = 0; a < Characters.Length; a++) {

@@ -21,7 +21,7 @@ public class GameManager  {
 
     public int selected_Controll;
 
-    public GameObject Truk_Cars;
+    public GameObject Truck_Cars;
 
     public int Character_Number;
 

@@ -16,7 +16,7 @@ public class Luggage_Drop : MonoBehaviour {
 	void OnCollisionEnter(Collision obj){
 		if (obj.gameObject.tag.Equals ("Ground")) {
 			gameObject.transform.GetChild(0).gameObject.SetActive(true);
-			StartCoroutine (Destroy_Obg ());
+			StartCoroutine (Destroy_Obj ());
 		}
 	}
 
@@ -24,7 +24,7 @@ public class Luggage_Drop : MonoBehaviour {
 	/// The mesh hides at once, and the object is destroyed a second later, which lowers its
 	/// parent's child count.
 	/// </summary>
-	IEnumerator Destroy_Obg(){
+	IEnumerator Destroy_Obj(){
 		gameObject.GetComponent<MeshRenderer> ().enabled = false;
 		yield return new WaitForSeconds (1);
 		Destroy (gameObject);

@@ -18,7 +18,7 @@ public abstract class Fresh {
 		GamePlay.Counter = 0;
 		Time.timeScale = 1;
 		GameManager.Instance.selected_Controll = 0;
-		GameManager.Instance.Truk_Cars = null;
+		GameManager.Instance.Truck_Cars = null;
 	}
 
 	protected static GameObject Find (string name) {

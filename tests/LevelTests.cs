@@ -235,7 +235,7 @@ public class LevelTests : Fresh {
 	public void Truck_cars_met_are_kept_in_the_GameManager () {
 		Started (1);
 		Meet (GameManager.Instance.car, "OnTriggerEnter", "Truck_Cars");
-		Assert.Same (GameObject.FindGameObjectWithTag ("Truck_Cars"), GameManager.Instance.Truk_Cars);
+		Assert.Same (GameObject.FindGameObjectWithTag ("Truck_Cars"), GameManager.Instance.Truck_Cars);
 	}
 
 	[Fact]
