@@ -282,7 +282,7 @@ public class GamePlay : MonoBehaviour {
 		Red_Bar.GetComponent<Image>().fillAmount = 1f;
 		Red_Bar.SetActive (false);
 		Red_Bar.GetComponent<Image>().fillAmount = 0;
-		int i2 = PlayerPrefs.GetInt ("currency");
+		int currency = PlayerPrefs.GetInt ("currency");
 		if(GameManager.Instance.selected_Level != 10){
 			Level_Complection.SetActive (true);
 
@@ -293,8 +293,8 @@ public class GamePlay : MonoBehaviour {
 			gamestop = true;
 			// The reward is level × 100 × (car index + 1). Level 3 with car 1 pays 3 × 100 × 2 =
 			// 600.
-			i2 = i2 + (GameManager.Instance.selected_Level * 100 * (GameManager.Instance.selected_Car+1));
-			PlayerPrefs.SetInt("currency",i2);
+			currency = currency + (GameManager.Instance.selected_Level * 100 * (GameManager.Instance.selected_Car+1));
+			PlayerPrefs.SetInt("currency",currency);
 		}
 
 		// Level 10 does not finish on parking. The player is put back on foot, the parking point
@@ -404,8 +404,8 @@ public class GamePlay : MonoBehaviour {
 		PlayerPrefsX.SetBool("level"+(GameManager.Instance.selected_Level+1),false);
 
 		gamestop = true;
-		int i = PlayerPrefs.GetInt ("currency");
-		i = i + (GameManager.Instance.selected_Level * 100 * (GameManager.Instance.selected_Car+1));
-		PlayerPrefs.SetInt("currency",i);
+		int currency = PlayerPrefs.GetInt ("currency");
+		currency = currency + (GameManager.Instance.selected_Level * 100 * (GameManager.Instance.selected_Car+1));
+		PlayerPrefs.SetInt("currency",currency);
 	}
 }

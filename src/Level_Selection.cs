@@ -54,15 +54,15 @@ public class Level_Selection : MonoBehaviour {
 	void lockCheck(int i){
 		// GameObject.Find skips inactive objects, so each lock can be cleared only once per scene
 		// load. The clickable collider sits two parents above the lock.
-		GameObject i1 = GameObject.Find ("Lock"+i);
-		i1.transform.parent.gameObject.transform.parent.gameObject.GetComponent<BoxCollider> ().enabled = true;
-		i1.SetActive (false);
+		GameObject lockObject = GameObject.Find ("Lock"+i);
+		lockObject.transform.parent.gameObject.transform.parent.gameObject.GetComponent<BoxCollider> ().enabled = true;
+		lockObject.SetActive (false);
 	}
 
-	public void Select_Level(tk2dUIItem gm){
+	public void Select_Level(tk2dUIItem item){
 		// The item's tag must hold the level number as digits, or int.Parse throws. The scene
 		// loaded is named "Level" plus that number.
-		GameManager.Instance.selected_Level = int.Parse (gm.tag);
+		GameManager.Instance.selected_Level = int.Parse (item.tag);
 		GameObject.Find ("Loading").GetComponent<SpriteRenderer> ().enabled = true;
 		GameObject.Find ("Loading").GetComponent<BoxCollider> ().enabled = true;
 		Application.LoadLevel ("Level" + GameManager.Instance.selected_Level);
