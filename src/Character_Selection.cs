@@ -64,12 +64,12 @@ public class Character_Selection : MonoBehaviour {
 		// always counts as owned.
 		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + i) == i) {
 
-			price.text = " ".ToString ();
-			price2.text = " ".ToString ();
+			price.text = " ";
+			price2.text = " ";
 
 		} else {
 
-			price2.text = "Price".ToString();
+			price2.text = "Price";
 			price.text = "$ " + currCarPrice.ToString ();
 		}
 

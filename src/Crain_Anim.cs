@@ -30,7 +30,7 @@ public class Crain_Anim : MonoBehaviour {
     IEnumerator move()
     {
 
-        iTween.MoveTo(gameObject, iTween.Hash("position", GameObject.Find("GroupPoint" + target_Number).gameObject.transform.position, "time", 3, "EaseType", iTween.EaseType.linear));
+        iTween.MoveTo(gameObject, iTween.Hash("position", GameObject.Find("GroupPoint" + target_Number).transform.position, "time", 3, "EaseType", iTween.EaseType.linear));
 
         target_Number++;
 

@@ -310,7 +310,7 @@ public class GamePlay : MonoBehaviour {
 			Car_Function_BG.SetActive (false);
 			Car_Control_Bg.SetActive (false);
 			Player_Controls.SetActive (true);
-			GameObject.Find("Parking_Point").gameObject.SetActive(false);
+			GameObject.Find("Parking_Point").SetActive(false);
 			Car_Tobe_Used.GetComponent<Rigidbody>().isKinematic = true;
 		}
 	}

@@ -55,7 +55,7 @@ public class Level_Selection : MonoBehaviour {
 		// GameObject.Find skips inactive objects, so each lock can be cleared only once per scene
 		// load. The clickable collider sits two parents above the lock.
 		GameObject lockObject = GameObject.Find ("Lock"+i);
-		lockObject.transform.parent.gameObject.transform.parent.gameObject.GetComponent<BoxCollider> ().enabled = true;
+		lockObject.transform.parent.parent.GetComponent<BoxCollider> ().enabled = true;
 		lockObject.SetActive (false);
 	}
 
